@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class StatCounter : MonoBehaviour 
+{
+    public float Value;
+}
