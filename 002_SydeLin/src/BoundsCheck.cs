@@ -19,6 +19,7 @@ public class BoundsCheck : MonoBehaviour
     {
         if (GameManager.CurrentZone == null)
         {
+            _targetObject.SendMessage(_targetMessage);
         }
 	}
 }
