@@ -30,7 +30,7 @@ namespace Game.Tests
 			GameManager.RunCharge = 2f;
 			Assert.Equal(2f, GameManager.RunCharge);
 			Assert.Equal(-1, Screen.sleepTimeout);
-			Assert.Equal(new Vector2(0f, 0f), GameManager.CurrentUILandmark.gpsCoord);
+			Assert.Equal("Zone Name", GameManager.CurrentUILandmark.ZoneName);
 		}
 
 		[Fact]
