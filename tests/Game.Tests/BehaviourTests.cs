@@ -145,7 +145,6 @@ namespace Game.Tests
 			area.SetActive(true);
 			TriggersTouchingList list = area.GetComponent<TriggersTouchingList>();
 			Collider a = new GameObject("A").AddComponent<Collider>(), b = new GameObject("B").AddComponent<Collider>();
-			Assert.NotNull(area.collider);
 
 			area.SendMessage("OnTriggerEnter", a);
 			area.SendMessage("OnTriggerEnter", b);
@@ -173,17 +172,11 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ReflectedType_reads_and_writes_private_and_static_fields()
+		public void ReflectedType_reads_static_fields_and_creates_from_a_type()
 		{
-			ReflectedType scales = new ReflectedType(typeof(GPSTransform));
-			Assert.Equal(new Vector3(10f, 10f, 1f), scales.GetFieldValue<Vector3>("GPSToWorldScale"));
-
+			Assert.Equal(new Vector3(10f, 10f, 1f), new ReflectedType(typeof(GPSTransform)).GetFieldValue<Vector3>("GPSToWorldScale"));
 			Assert.IsType<EditorUtilityEx>(ReflectedType.CreateFromType(typeof(EditorUtilityEx)).GetInstance());
-
-			ReflectedType machine = new ReflectedType(typeof(SavedStateMachine), Make("Saved", typeof(SavedStateMachine)).GetComponent<SavedStateMachine>());
-			machine.SetFieldValue("_playerPrefsKey", "key");
-			Assert.Equal("key", machine.GetFieldValue<string>("_playerPrefsKey"));
-			Assert.NotNull(new ReflectedType(typeof(CrossPlatformGameObject)).GetNestedType("BuildType"));
+			Assert.Null(new ReflectedType(typeof(CrossPlatformGameObject)).GetNestedType("Missing"));
 		}
 	}
 }

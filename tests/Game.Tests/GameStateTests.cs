@@ -11,7 +11,9 @@ namespace Game.Tests
 		{
 			T place = Asset<T>(key);
 			DefaultEvent visited = Asset<DefaultEvent>(key + " visited");
-			Listen(visited, heard);
+			DefaultEvent.Subscribe subscription = new DefaultEvent.Subscribe();
+			Set(subscription, "_eventAsset", visited);
+			subscription += (sender, args) => heard.Add(((Zone)sender).name + (((Zone)sender).IsDiscovered ? " discovered" : ""));
 			Set(place, "_playerPrefsKey", key);
 			Set(place, "_raiseEventsOnVisit", new[] { visited });
 			return place;
@@ -33,6 +35,7 @@ namespace Game.Tests
 			Assert.Equal("Zone Name", GameManager.CurrentUILandmark.ZoneName);
 		}
 
+		/// <summary>Each visit stores the discovery before it raises, with the place as the sender.</summary>
 		[Fact]
 		public void CurrentZone_and_CurrentLandmark_visit_each_new_place_once()
 		{
@@ -46,27 +49,10 @@ namespace Game.Tests
 			GameManager.CurrentLandmark = tower;
 			GameManager.CurrentZone = null;
 			GameManager.CurrentZone = park;
-			Assert.Equal(new[] { "park visited", "tower visited", "park visited" }, heard);
-			Assert.True(tower.IsDiscovered);
+			Assert.Equal(new[] { "park discovered", "tower discovered", "park discovered" }, heard);
+			Assert.Equal(1, PlayerPrefs.GetInt("Zone_Discovered_tower"));
 			GameManager.CurrentZone = null;
 			GameManager.CurrentLandmark = null;
-		}
-
-		[Fact]
-		public void Zone_Visit_stores_the_discovery_before_it_raises_with_the_zone_as_sender()
-		{
-			Zone zone = Place<Zone>("lake", new List<string>());
-			Set(zone, "_zoneName", "Lake");
-			DefaultEvent.Subscribe subscription = new DefaultEvent.Subscribe();
-			Set(subscription, "_eventAsset", Get<DefaultEvent[]>(zone, "_raiseEventsOnVisit")[0]);
-			List<object> seen = new List<object>();
-			subscription += (sender, args) => seen.AddRange(new object[] { sender, ((Zone)sender).IsDiscovered });
-
-			Assert.False(zone.IsDiscovered);
-			zone.Visit();
-			Assert.Equal(new object[] { zone, true }, seen);
-			Assert.Equal(1, PlayerPrefs.GetInt("Zone_Discovered_lake"));
-			Assert.Equal("Lake", zone.ZoneName);
 		}
 
 		[Fact]

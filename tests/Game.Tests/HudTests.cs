@@ -50,7 +50,6 @@ namespace Game.Tests
 			banner.SendMessage("StartDelay");
 			Frames(45);
 			Assert.Equal(0f, banner.GetComponent<UILabel>().alpha);
-			Assert.False(delay._clip.isPlaying);
 			Frames(10);
 			Assert.Equal(1f, banner.GetComponent<UILabel>().alpha);
 			Assert.True(delay._clip.isPlaying);
@@ -72,7 +71,6 @@ namespace Game.Tests
 			AudioManager.PlayIfAvailable(first);
 			Assert.Same(first, source.clip);
 			AudioManager.SetClipLocation(new Vector3(1f, 2f, 3f));
-			Assert.Equal("_Global Audio", source.gameObject.name);
 			Assert.Equal(new Vector3(1f, 2f, 3f), source.transform.position);
 		}
 

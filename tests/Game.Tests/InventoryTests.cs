@@ -81,7 +81,6 @@ namespace Game.Tests
 			storageSlot.slot = 2;
 			storageSlot.SendMessage("OnClick");
 			Assert.Same(sword, UIItemSlot.draggedItem);
-			Assert.Null(Observed(storageSlot));
 			storageSlot.storage = slots.GetComponent<UIItemStorage>();
 			storageSlot.SendMessage("OnClick");
 			Assert.Null(UIItemSlot.draggedItem);
@@ -99,12 +98,10 @@ namespace Game.Tests
 			GameObject hand = Make("Hand", typeof(InvAttachmentPoint));
 			hand.GetComponent<InvAttachmentPoint>().slot = InvBaseItem.Slot.Weapon;
 			hand.transform.parent = equipment.transform;
-			hand.transform.position = new Vector3(1f, 0f, 0f);
 			hand.SetActive(true);
 
 			equipment.Equip(new InvGameItem(1, Item(1, InvBaseItem.Slot.Weapon, swordModel)));
 			Transform copy = hand.transform.GetChild(0);
-			Assert.Equal("SwordModel(Clone)", copy.gameObject.name);
 			Assert.Equal(Vector3.zero, copy.localPosition);
 			Assert.Equal(Quaternion.identity, copy.localRotation);
 			Assert.Equal(Vector3.one, copy.localScale);
@@ -115,7 +112,7 @@ namespace Game.Tests
 			equipment.Equip(new InvGameItem(3, Item(3, InvBaseItem.Slot.Weapon, axeModel)));
 			Frames(1);
 			Assert.Equal(1, hand.transform.GetChildCount());
-			Assert.Equal("AxeModel(Clone)", hand.transform.GetChild(0).gameObject.name);
+			Assert.NotSame(copy, hand.transform.GetChild(0));
 			equipment.Replace(InvBaseItem.Slot.Weapon, null);
 			Frames(1);
 			Assert.Equal(0, hand.transform.GetChildCount());

@@ -48,6 +48,15 @@ namespace Game.Tests
 			Set(subscription, "_eventFilter", filter);
 		}
 
+		/// <summary>A handler on an active object of its own, subscribed to the asset.</summary>
+		protected static T Handler<T>(EventAsset asset) where T : Component
+		{
+			T handler = Make(typeof(T).Name, typeof(T)).GetComponent<T>();
+			Subscribe(handler, asset);
+			handler.gameObject.SetActive(true);
+			return handler;
+		}
+
 		/// <summary>Records the asset's name each time its event reaches a subscriber.</summary>
 		protected static List<string> Listen(EventAsset asset, List<string> heard = null)
 		{
