@@ -48,7 +48,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time { get; internal set; }
-		public static float deltaTime { get; internal set; }
 	}
 
 	public static class Application
@@ -66,8 +65,7 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		OSXEditor, OSXPlayer, WindowsPlayer, OSXWebPlayer, OSXDashboardPlayer, WindowsWebPlayer, WindowsEditor,
-		IPhonePlayer, Android, LinuxPlayer, FlashPlayer
+		OSXPlayer, WindowsPlayer, OSXWebPlayer, OSXDashboardPlayer, WindowsWebPlayer, IPhonePlayer, Android, LinuxPlayer, FlashPlayer
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
