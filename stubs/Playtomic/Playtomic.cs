@@ -5,12 +5,11 @@ using System.Collections.Generic;
 
 public static class Playtomic
 {
-	public static long GameId;
+	/// <summary>The keys that Initialize was given.</summary>
 	public static string GUID, ApiKey;
 
 	public static void Initialize(long gameId, string guid, string apiKey)
 	{
-		GameId = gameId;
 		GUID = guid;
 		ApiKey = apiKey;
 	}
