@@ -25,6 +25,13 @@ namespace UnityEngine
 		public override bool Equals(object other) { return other is Object ? this == (Object)other : other == null && destroyed; }
 		public override int GetHashCode() { return base.GetHashCode(); }
 
+		/// <summary>"name (Type)"; a component has its object's name.</summary>
+		public override string ToString()
+		{
+			Component c = this as Component;
+			return (c != null ? c.gameObject.name : name) + " (" + GetType().FullName + ")";
+		}
+
 		/// <summary>Done at the end of the frame once the delay has passed.</summary>
 		public static void Destroy(Object obj, float t = 0f)
 		{
@@ -43,7 +50,10 @@ namespace UnityEngine
 			return Instantiate(original, source.transform.position, source.transform.rotation);
 		}
 
-		/// <summary>Copies a GameObject with its children and components; references inside the copy point at the copy.</summary>
+		/// <summary>
+		/// Copies a GameObject with its children and components. Each component is new, with its own copy of the
+		/// serialized fields and its enabled state; references inside the copy point at the copy.
+		/// </summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
@@ -52,14 +62,43 @@ namespace UnityEngine
 			copy.name = source.name + "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			foreach (Component made in map.Values.OfType<Component>().Where(c => !(c is Transform)))
-				for (Type t = made.GetType(); t != typeof(Component); t = t.BaseType)
-					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					{
-						Object value = f.GetValue(made) as Object;
-						if (value != null && map.ContainsKey(value)) f.SetValue(made, map[value]);
-					}
+			foreach (Component c in map.Keys.OfType<Component>().Where(c => !(c is Transform)).ToArray())
+			{
+				CopySerialized(c, map[c], map);
+				if (c is Behaviour) ((Behaviour)map[c]).enabled = ((Behaviour)c).enabled;
+			}
 			copy.SetActive(source.active);
+			return copy;
+		}
+
+		static void CopySerialized(object from, object to, Dictionary<Object, Object> map)
+		{
+			for (Type t = from.GetType(); t != null; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (Host.Serialized(f)) f.SetValue(to, CopyValue(f.GetValue(from), map));
+		}
+
+		static object CopyValue(object value, Dictionary<Object, Object> map)
+		{
+			Object o = value as Object;
+			Array array = value as Array;
+			IList list = value as IList;
+			if ((object)o != null) return map.ContainsKey(o) ? map[o] : o;
+			if (array != null)
+			{
+				Array made = (Array)array.Clone();
+				for (int i = 0; i < made.Length; i++) made.SetValue(CopyValue(array.GetValue(i), map), i);
+				return made;
+			}
+			if (list != null)
+			{
+				IList made = (IList)Activator.CreateInstance(value.GetType());
+				foreach (object item in list) made.Add(CopyValue(item, map));
+				return made;
+			}
+			if (value == null || !Host.SerializableClass(value.GetType())) return value;
+			object copy = Activator.CreateInstance(value.GetType(), true);
+			CopySerialized(value, copy, map);
 			return copy;
 		}
 
@@ -72,14 +111,7 @@ namespace UnityEngine
 			copy.transform.localPosition = source.transform.localPosition;
 			copy.transform.localRotation = source.transform.localRotation;
 			copy.transform.localScale = source.transform.localScale;
-			foreach (Component c in source.components)
-			{
-				Component made = (Component)c.MemberwiseClone();
-				MonoBehaviour mb = made as MonoBehaviour;
-				if (mb != null) mb.awoken = mb.started = false;
-				map[c] = made;
-				copy.Attach(made);
-			}
+			foreach (Component c in source.components) map[c] = copy.Attach((Component)Activator.CreateInstance(c.GetType(), true));
 			foreach (Transform child in source.transform) Copy(child.gameObject, copy.transform, map);
 			return copy;
 		}
@@ -197,15 +229,15 @@ namespace UnityEngine
 			{
 				if (isEnabled == value) return;
 				isEnabled = value;
-				MonoBehaviour mb = this as MonoBehaviour;
-				if (mb != null && mb.awoken && gameObject.activeInHierarchy) Host.Call(mb, value ? "OnEnable" : "OnDisable");
+				if (value) Host.Wake(this as MonoBehaviour);
+				else Host.Disable(this as MonoBehaviour);
 			}
 		}
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
-		internal bool awoken, started;
+		internal bool awoken, started, onEnableSent;
 
 		/// <summary>Runs the routine to its first yield at once; Host resumes it.</summary>
 		public void StartCoroutine(IEnumerator routine) { Host.Step(new Host.Routine { owner = this, it = routine }); }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using SydeLin;
+using SydeLin.EventSystem;
 using UnityEngine;
 using Xunit;
 
@@ -18,11 +19,20 @@ namespace Game.Tests
 		[Fact]
 		public void StateMachine_leaves_only_the_chosen_child_active()
 		{
-			GameObject root = Make("Machine", typeof(StateMachine));
+			GameObject root = Make("Machine", typeof(StateMachine), typeof(Recorder));
 			GameObject a = Child(root, "A"), b = Child(root, "B");
 			StateMachine machine = root.GetComponent<StateMachine>();
 			machine._activeState = b;
+			DefaultEvent ping = Asset<DefaultEvent>("Ping");
+			HandleEventBySendMessage sender = b.AddComponent<HandleEventBySendMessage>();
+			Subscribe(sender, ping);
+			sender._targetGameObject = root;
+			sender._targetFunction = "Ping";
 			root.SetActive(true);
+			root.SetActive(false);
+			root.SetActive(true);
+			ping.Raise(this);
+			Assert.Equal(1, root.GetComponent<Recorder>().pings);
 			Assert.False(a.activeSelf);
 			Assert.True(b.activeSelf);
 

@@ -40,7 +40,8 @@ namespace Game.Tests
 
 			tapped.Raise(body);
 			body.SendMessage("OnCollisionEnter", collision);
-			body.SendMessage("OnTriggerEnter", other);
+			Set(enter, "_logOnEvent", true);
+			Assert.StartsWith("Enter (SydeLin.EventSystem.TriggerEvent) Event Raised By: Body (SydeLin.EventSystem.RaiseEventOnTriggerEnter).", Console(() => body.SendMessage("OnTriggerEnter", other)));
 			body.SendMessage("OnTriggerStay", other);
 			body.SendMessage("OnTriggerStay", other);
 			body.SendMessage("OnTriggerExit", other);
@@ -222,8 +223,11 @@ namespace Game.Tests
 			sound.clip = new AudioClip { length = 1f };
 			Recorder receiver = new GameObject("Receiver").AddComponent<Recorder>(), below = new GameObject("Below").AddComponent<Recorder>();
 			below.transform.parent = receiver.transform;
-			GameObject parent = new GameObject("Parent"), prefab = new GameObject("Prefab");
+			GameObject parent = new GameObject("Parent");
 			parent.transform.position = new Vector3(10f, 0f, 0f);
+			DefaultEvent doom = Asset<DefaultEvent>("Doom");
+			HandleEventByDestroyObject prefab = Handler<HandleEventByDestroyObject>(doom);
+			prefab._targetObject = prefab.gameObject;
 			prefab.transform.position = new Vector3(1f, 2f, 3f);
 			PlayerPrefs.SetInt("Coins", 3);
 
@@ -237,7 +241,7 @@ namespace Game.Tests
 			sender._targetGameObject = receiver.gameObject;
 			sender._targetFunction = "Ping";
 			HandleEventBySpawnPrefab spawner = Handler<HandleEventBySpawnPrefab>(asset);
-			spawner._prefabToSpawn = prefab;
+			spawner._prefabToSpawn = prefab.gameObject;
 			spawner._prefabParent = spawner.gameObject.AddComponent<RefGameObjectProxy>();
 			Set(spawner._prefabParent, "_refGameObj", parent);
 
@@ -257,7 +261,12 @@ namespace Game.Tests
 			asset.Raise(this);
 			Assert.False(animation.isPlaying);
 			Assert.Equal(new[] { 2, 1 }, new[] { receiver.pings, below.pings });
-			Assert.Equal(new Vector3(-9f, 2f, 3f), parent.transform.GetChild(1).localPosition);
+			Transform first = parent.transform.GetChild(0), second = parent.transform.GetChild(1);
+			Assert.Equal(new Vector3(-9f, 2f, 3f), second.localPosition);
+			first.gameObject.SetActive(false);
+			doom.Raise(this);
+			Frames(1);
+			Assert.True(first && !second);
 		}
 
 		[Fact]
