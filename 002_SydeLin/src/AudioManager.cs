@@ -7,10 +7,12 @@ public class AudioManager
 
     /// <summary>
     /// Creates one shared source the first time any member is used; every sound plays through it.
+    /// It is kept across level loads.
     /// </summary>
     static AudioManager()
     {
         GameObject globalAudioObject = new GameObject("_Global Audio");
+        Object.DontDestroyOnLoad(globalAudioObject);
         _AudioSource = globalAudioObject.AddComponent<AudioSource>();
         _AudioSource.audio.playOnAwake = false;
         _AudioSource.audio.dopplerLevel = 0f;

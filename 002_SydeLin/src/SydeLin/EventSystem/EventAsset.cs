@@ -217,9 +217,11 @@ namespace SydeLin.EventSystem
 			public void Unsubscribe(System.EventHandler<TArgs> callback)
 			{
 				_proxyEvent -= callback;
-				// The forwarder is removed even if other callbacks remain on _proxyEvent, so those
-				// callbacks stop receiving events until Subscribe runs again.
-				_eventAsset._baseEvent -= FilterEventThenForward;
+				// The forwarder is removed only once no callback remains on _proxyEvent.
+				if(_proxyEvent == null)
+				{
+					_eventAsset._baseEvent -= FilterEventThenForward;
+				}
 			}
 		}
 	}
