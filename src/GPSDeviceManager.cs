@@ -42,8 +42,8 @@ public class GPSDeviceManager : MonoBehaviour
         }
         else if (Input.location.status == LocationServiceStatus.Running)
         {
-            globalPos.y = (float)Input.location.lastData.latitude;
-            globalPos.x = (float)Input.location.lastData.longitude;
+            globalPos.y = Input.location.lastData.latitude;
+            globalPos.x = Input.location.lastData.longitude;
 
             gpsStrength = new Vector2(Input.location.lastData.horizontalAccuracy, Input.location.lastData.verticalAccuracy);
         }

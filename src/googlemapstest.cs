@@ -13,7 +13,7 @@ public class googlemapstest : MonoBehaviour {
   {
     li = new LocationInfo();
     // Coordinates are read once at start, so later changes to lat or lon never refetch the map.
-    url = "http://maps.google.com/maps/api/staticmap?center=" + (object) lat + "," + (object) lon + "&zoom=16&size=600x600&maptype=roadmap&sensor=true";
+    url = "http://maps.google.com/maps/api/staticmap?center=" + lat + "," + lon + "&zoom=16&size=600x600&maptype=roadmap&sensor=true";
     WWW www = new WWW(url);
     // Start runs as a coroutine, so yielding the WWW suspends it until the download finishes;
     // reading the texture earlier would get incomplete data.

@@ -27,8 +27,8 @@ namespace SydeLin.EventSystem
 			// sender gives null.
 			GameObject filteredGameObject = (filteredObject) ? filteredObject.gameObject : sender as GameObject;
 			
-			// This explicit cast relies on a conversion operator on GameObjectProxy.
-			GameObject filteredAgainstGameObject = (GameObject)_filterIfChildOfThis;
+			// GameObjectProxy converts implicitly to the object it stands for.
+			GameObject filteredAgainstGameObject = _filterIfChildOfThis;
 			if(filteredGameObject == null || filteredAgainstGameObject == null)
 			{
 				// A missing sender object or a missing target lets the event pass rather than
