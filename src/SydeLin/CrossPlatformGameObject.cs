@@ -22,8 +22,7 @@ namespace SydeLin
 			public bool IsValidOnThisBuild( RuntimePlatform runtimePlatform)
 			{
 				// buildType is never checked. Only the platform decides whether a pair is valid.
-				bool isValid = true;
-				return (isValid && runtimePlatform == platform);
+				return runtimePlatform == platform;
 			}
 		}
 		

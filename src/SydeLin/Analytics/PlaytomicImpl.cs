@@ -223,8 +223,7 @@ namespace SydeLin.Analytics
 		{
 			// The level name is URL-escaped because it goes into the request sent to the service.
 			// For example, "Level 1" becomes "Level+1".
-			string levelName = WWW.EscapeURL(Application.loadedLevelName);
-			return levelName;
+			return WWW.EscapeURL(Application.loadedLevelName);
 		}
 
 		/// <summary>
