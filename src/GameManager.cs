@@ -92,8 +92,7 @@ public static class GameManager
 
     static GameManager()
     {
-        // -1 is SleepTimeout.NeverSleep, keeping the screen on.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // Created up front so CurrentUILandmark starts non-null before any landmark is picked.
         CurrentUILandmark = ScriptableObject.CreateInstance<Landmark>();
 
