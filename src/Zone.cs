@@ -36,7 +36,7 @@ public class Zone : ScriptableObject
         }
     }
 
-    public DefaultEvent Ilist {
+    public DefaultEvent EventsOnList {
         get {
             return _EventsOnList; }
     }

@@ -11,7 +11,7 @@ namespace SydeLin.EventSystem{
         /// Replaces any event set in the Inspector.
         /// </summary>
         void Awake(){
-            _eventToRaise=GameManager.CurrentZoneList.Ilist;
+            _eventToRaise=GameManager.CurrentZoneList.EventsOnList;
         }
         void RaiseEvent(){
             // The clear event goes first, so its listeners reset before the new event is raised.
