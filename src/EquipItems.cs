@@ -13,9 +13,9 @@ public class EquipItems : MonoBehaviour
 	{
 		if (itemIDs != null && itemIDs.Length > 0)
 		{
-			InvEquipment mEquipment = GetComponent<InvEquipment>();
+			InvEquipment equipment = GetComponent<InvEquipment>();
 			// Adds equipment if none is present.
-			if (mEquipment == null) mEquipment = gameObject.AddComponent<InvEquipment>();
+			if (equipment == null) equipment = gameObject.AddComponent<InvEquipment>();
 			int itemQCount = 12;
 			for (int i = 0, imax = itemIDs.Length; i < imax; ++i)
 			{
@@ -28,7 +28,7 @@ public class EquipItems : MonoBehaviour
 					// Integer Random.Range excludes the upper bound, so quality is 0 to 11.
 					item.quality = (InvGameItem.Quality)Random.Range(0, itemQCount);
 					item.itemLevel = NGUITools.RandomRange(iBase.minItemLevel, iBase.maxItemLevel);
-					mEquipment.Equip(item);
+					equipment.Equip(item);
 				}
 				else Debug.LogWarning("Can't resolve the item ID of " + itemID);
 			}

@@ -26,13 +26,13 @@ public class InvAttachmentPoint : MonoBehaviour
 			{
 				Transform t = transform;
 				mChild = Instantiate(mPrefab, t.position, t.rotation) as GameObject;
-				Transform etc = mChild.transform;
+				Transform childTransform = mChild.transform;
 				// After parenting, the local values are reset so the child sits exactly on the
 				// attachment point at unit scale.
-				etc.parent = t;
-				etc.localPosition = Vector3.zero;
-				etc.localRotation = Quaternion.identity;
-				etc.localScale = Vector3.one;
+				childTransform.parent = t;
+				childTransform.localPosition = Vector3.zero;
+				childTransform.localRotation = Quaternion.identity;
+				childTransform.localScale = Vector3.one;
 			}
 		}
 		return mChild;

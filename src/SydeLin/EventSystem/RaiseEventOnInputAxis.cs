@@ -7,10 +7,10 @@ namespace SydeLin.EventSystem{
         public string _axisName;
         public float _deadZone;
         void Update(){
-            float _axis=Input.GetAxis(_axisName);
+            float axis=Input.GetAxis(_axisName);
             // The test is strictly greater, so a value equal to the dead zone does nothing. This
             // raises every frame while held.
-            if(Mathf.Abs(_axis)>_deadZone){
+            if(Mathf.Abs(axis)>_deadZone){
                 _eventToRaise.Raise(this, EventArgs.Empty);
             }
         }
