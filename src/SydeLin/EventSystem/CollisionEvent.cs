@@ -37,10 +37,10 @@ namespace SydeLin.EventSystem
 		public Collision collisionInfo;
 		
 		//!< Creates fully populated collision event args
-		public CollisionEventArgs(Collision _inInfo)
+		public CollisionEventArgs(Collision inInfo)
 			:base()
 		{
-			collisionInfo = _inInfo;
+			collisionInfo = inInfo;
 		}
 	}
 	

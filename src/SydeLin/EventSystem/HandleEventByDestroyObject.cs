@@ -18,7 +18,7 @@ namespace SydeLin.EventSystem
             _eventHandler -= HandleEvent;
         }
 
-        private void HandleEvent(object _sender, System.EventArgs e)
+        private void HandleEvent(object sender, System.EventArgs e)
         {
             if (_targetObject != null)
             {

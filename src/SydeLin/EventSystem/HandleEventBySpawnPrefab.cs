@@ -20,7 +20,7 @@ namespace SydeLin.EventSystem{
         /// Instantiate without a position or parent, so the copy starts at the prefab's own
         /// transform values.
         /// </summary>
-        void HandleEvent(object _sender, EventArgs e){
+        void HandleEvent(object sender, EventArgs e){
             GameObject instance=Instantiate(_prefabToSpawn) as GameObject;
             // The proxy converts implicitly and is resolved again on every event. If it yields
             // null, the instance stays at the scene root.

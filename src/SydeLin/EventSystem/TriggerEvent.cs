@@ -36,10 +36,10 @@ namespace SydeLin.EventSystem
 		public Collider collider;
 
 		//!< Creates fully populated trigger event args
-		public TriggerEventArgs(Collider _inCollider)
+		public TriggerEventArgs(Collider inCollider)
 			:base()
 		{
-			collider = _inCollider;
+			collider = inCollider;
 		}
 	}
 	
